@@ -28,6 +28,8 @@ public class GameController : Singleton<GameController> {
 	public bool DeleteSkybox;
 
 	void Start () {
+		// Kept across scene loads: Main needs this controller and the UserData beside it.
+		DontDestroyOnLoad (this.gameObject);
 		if(ES2.Exists(USER_SAVE_DATA)){
 			// The save is stored as an encrypted JSON string; the password is appended as an Easy
 			// Save path parameter, so the key used to save must match this one.

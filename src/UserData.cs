@@ -73,7 +73,7 @@ public class UserData : Singleton<UserData> {
 
 	public void Save(){
 		// Writes the whole StoredUser as JSON, encrypted, under the "SaveData" key.
-		ES2.Save (LitJson.JsonMapper.ToJson(SaveData), "SaveData?encrypt=true&password=SAVE_PASSWORD_PLACEHOLDER");
+		ES2.Save (LitJson.JsonMapper.ToJson(SaveData), GameController.USER_SAVE_DATA + "?encrypt=true&password=" + GameController.USER_SAVE_PASS);
 	}
 
 	public void DeleteSave(){

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour; marks a point the camera looks at in the bad ending.
+/// </summary>
+public class BadEndLookAt3 : MonoBehaviour {
+}

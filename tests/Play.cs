@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// The engine stand-in is one static world, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A run of the example with its own save folder, typed commands and what the screen printed.</summary>
+public class Play
+{
+    public readonly List<string> Lines = new List<string>();
+    public readonly Host Host;
+
+    public Play(string saveFolder = null)
+    {
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", saveFolder ?? Directory.CreateTempSubdirectory().FullName);
+        Host = new Host(Lines.Add);
+    }
+
+    /// <summary>A new game, past the title and the opening, just arrived in Main.</summary>
+    public static Play NewGame(string saveFolder = null)
+    {
+        return new Play(saveFolder).Do("wait 4", "key Return", "wait 0.1", "key Space");
+    }
+
+    public Play Do(params string[] commands)
+    {
+        foreach (var c in commands) Host.Do(c);
+        return this;
+    }
+
+    public bool Saw(string text) { return Lines.Any(l => l.Contains(text)); }
+
+    public static StoredUser Save { get { return UserData.Instance.SaveData; } }
+}
