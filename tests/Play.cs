@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // The engine stand-in is one static world, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +34,17 @@ public class Play
     }
 
     public bool Saw(string text) { return Lines.Any(l => l.Contains(text)); }
+    public int Count(string text) { return Lines.Count(l => l.Contains(text)); }
+
+    /// <summary>Opens the menu, clicks the item's icon and answers the dialog.</summary>
+    public Play Use(string item, string answer = "BtnOK")
+    {
+        if (Object.FindObjectOfType<MenuPanel>() == null) Do("key Escape");
+        return Do("click ItemIcon" + item, "click " + answer);
+    }
+
+    public static GameObject Find(string name) { return GameObject.Find(name); }
+    public static Transform Player { get { return Object.FindObjectOfType<CharacterController>().transform; } }
 
     public static StoredUser Save { get { return UserData.Instance.SaveData; } }
 }
