@@ -54,7 +54,7 @@ public class Host
         switch (w[0])
         {
             case "walk":
-                Walk(target.transform.position);
+                Walk(target.transform);
                 break;
             case "click":
                 var button = target.GetComponent<Button>();
@@ -77,15 +77,17 @@ public class Host
         for (int i = (int)Math.Round(seconds / Step); i > 0; i--) Frame();
     }
 
-    /// <summary>The player walks on the ground at walking pace, with a footstep every half second, while
-    /// the first-person controller is enabled.</summary>
-    void Walk(Vector3 to)
+    /// <summary>The player walks on the ground at walking pace toward the object, or where it was last,
+    /// with a footstep every half second, while the first-person controller is enabled.</summary>
+    void Walk(Transform target)
     {
+        var to = target.position;
         float step = 0f;
         for (int i = 0; i < 60f / Step; i++)
         {
             var player = UnityEngine.Object.FindObjectOfType<FirstPersonController>();
             if (player == null || !player.enabled) return;
+            if (target != null) to = target.position;
             var goal = new Vector3(to.x, player.transform.position.y, to.z);
             if (Vector3.Distance(player.transform.position, goal) < 0.01f) return;
             player.transform.position = Vector3.MoveTowards(player.transform.position, goal, WalkSpeed * Step);
