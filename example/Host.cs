@@ -44,6 +44,7 @@ public class Host
             case "key":
                 Engine.Press(Enum.Parse<KeyCode>(w[1]));
                 Frame();
+                Frame();
                 return;
         }
         if (target == null)

@@ -28,9 +28,8 @@ namespace UnityEngine
         public float volume = 1f;
         public float minDistance = 1f;
         public bool loop;
-        public bool isPlaying;
 
-        public void Play() { isPlaying = true; }
+        public void Play() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 

@@ -180,7 +180,7 @@ namespace UnityEngine
             var sources = Tree(original);
             foreach (var s in sources)
             {
-                var g = new GameObject(s) { kept = false };
+                var g = new GameObject(s);
                 map[s] = g;
                 foreach (var c in s.components)
                 {

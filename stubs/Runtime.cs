@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float timeSinceLevelLoad { get; internal set; }
     }
 
-    public enum KeyCode { None, Return, Space, Escape, Tab }
+    public enum KeyCode { Return, Space, Escape, Tab }
 
     public static class Input
     {

@@ -24,7 +24,7 @@ public class Play
     /// <summary>A new game, past the title and the opening, just arrived in Main.</summary>
     public static Play NewGame(string saveFolder = null)
     {
-        return new Play(saveFolder).Do("wait 4", "key Return", "wait 0.1", "key Space");
+        return new Play(saveFolder).Do("wait 4", "key Return", "key Space");
     }
 
     public Play Do(params string[] commands)

@@ -10,14 +10,14 @@ public class StartTests
     {
         var play = new Play().Do("wait 1", "key Return");
         Assert.Equal(new[] { "[scene title]" }, play.Lines);
-        play.Do("wait 3", "key Return", "wait 0.1");
+        play.Do("wait 3", "key Return");
         Assert.Equal(new[] { "[scene title]", "[scene loading]", "[scene opening]" }, play.Lines);
         play.Do("key Space");
         Assert.Equal("[scene Main]", play.Lines[3]);
 
-        var waited = new Play().Do("wait 4", "key Return", "wait 30");
+        var waited = new Play().Do("wait 4", "key Return", "wait 29.9");
         Assert.False(waited.Saw("[scene Main]"));
-        Assert.True(waited.Do("wait 1").Saw("[scene Main]"));
+        Assert.True(waited.Do("wait 0.2").Saw("[scene Main]"));
     }
 
     [Fact]
@@ -39,7 +39,7 @@ public class StartTests
         var first = Play.NewGame(folder).Do("key Escape", "slide SoundVolume 40", "key Escape", "walk Firstaid", "walk Water", "wait 4");
         Assert.Equal(2, Play.Save.HP);
 
-        var next = new Play(folder).Do("wait 4", "key Return", "wait 0.1");
+        var next = new Play(folder).Do("wait 4", "key Return");
         Assert.Equal(new[] { "[scene title]", "[scene loading]", "[scene Main]" }, next.Lines);
         Assert.Equal(new[] { "Firstaid" }, Play.Save.Items);
         Assert.Equal(2, Play.Save.HP);
