@@ -69,7 +69,6 @@ namespace UnityEngine
             Time.deltaTime = dt;
             Time.time += dt;
             Time.timeSinceLevelLoad += dt;
-            Input.down.Clear();
             Input.down.UnionWith(Input.pressed);
             Input.pressed.Clear();
 
@@ -153,7 +152,6 @@ namespace UnityEngine
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
-            else o.destroyed = true;
         }
 
         internal static void Run(Routine r)
