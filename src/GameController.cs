@@ -176,7 +176,9 @@ public class GameController : Singleton<GameController> {
 		FindObjectOfType<ZombieLayer>().gameObject.RemoveAllChildren ();
 
 		FindObjectOfType<BlackoutFilm>().SetVisible(true);
-		FindObjectOfType<MenuPanel>().gameObject.SetActive(false);
+		if(FindObjectOfType<MenuPanel>() != null){
+			FindObjectOfType<MenuPanel>().gameObject.SetActive(false);
+		}
 		FindObjectOfType<FirstPersonController>().enabled = FindObjectOfType<CharacterController>().enabled = false;
 		AsyncManager.AddDelayedAction (0.5f, () => {
 			Camera.main.transform.position = CameraPos.transform.position;

@@ -11,9 +11,9 @@ public class LookToTransform : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The x component is zeroed after LookAt, which removes pitch from the rotation.
+		// The x angle is zeroed after LookAt, which removes pitch from the rotation.
 		transform.LookAt (Target);
-		transform.localRotation = new Quaternion (0f, transform.localRotation.y,
-			transform.localRotation.z, transform.localRotation.w);
+		transform.localRotation = Quaternion.Euler (0f, transform.localEulerAngles.y,
+			transform.localEulerAngles.z);
 	}
 }

@@ -5,14 +5,17 @@ public class MessagePanel : MonoBehaviour {
 
 	public GameObject Target;
 	public Text Lbl;
+	int MessageNo;
 
 	void PlayMessage(string body){
 		this.Lbl.text = body;
 		Target.SetActive (true);
-		// Hides the message after 5 seconds; Target may have been destroyed by then.
+		var no = ++MessageNo;
+		// Hides the message after 5 seconds unless a newer one was played; Target may have been
+		// destroyed by then.
 		AsyncManager.AddDelayedAction (5f, () => {
 			try{
-				if(Target != null){
+				if(Target != null && no == MessageNo){
 					Target.SetActive (false);
 				}
 			}catch{

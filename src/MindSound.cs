@@ -6,13 +6,15 @@ public class MindSound : MonoBehaviour
 {
 
 	/// <summary>
-	/// Does nothing if a source with a clip of the same name exists; otherwise fades out all
-	/// current sources and fades in a new looping one.
+	/// Does nothing if the newest source, the music playing on, has a clip of the same name;
+	/// otherwise fades out all current sources and fades in a new looping one.
 	/// </summary>
 	public void PlayMusic(AudioClip clip){
 
 		bool Set = true;
 		foreach(AudioSource asc in GetComponents<AudioSource>()){
+			// Sources come oldest first; the ones before the newest are fading out.
+			Set = true;
 			if(asc.clip.name == clip.name){
 				Set = false;
 			}
@@ -33,6 +35,8 @@ public class MindSound : MonoBehaviour
 	}
 
 	public void StopMusic(){
+		// Running fades end first, so no source is faded in and out at once.
+		StopAllCoroutines ();
 		AudioSource[] Sources = GetComponents<AudioSource> ();
 		foreach(AudioSource asc in Sources){
 			StartCoroutine (Fadeout (asc));

@@ -8,10 +8,11 @@ public class OpeningController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Any key or 30 seconds starts loading Main; this may run again on later frames while
-		// loading.
+		// Any key or 30 seconds starts loading Main once; the controller then stops, so no
+		// other load starts while loading.
 		if(Input.anyKeyDown || Time.timeSinceLevelLoad > 30f){
 			Application.LoadLevelAsync ("Main");
+			enabled = false;
 		}
 	}
 }

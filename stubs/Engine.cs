@@ -160,6 +160,12 @@ namespace UnityEngine
             Step(r);
         }
 
+        /// <summary>Ends the owner's coroutines; the frame loop drops them.</summary>
+        internal static void Stop(MonoBehaviour owner)
+        {
+            foreach (var r in routines.Where(r => r.owner == owner)) r.owner = null;
+        }
+
         static void Step(Routine r)
         {
             bool more;

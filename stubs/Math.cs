@@ -60,6 +60,24 @@ namespace UnityEngine
             return u * (2f * Vector3.Dot(u, v)) + v * (q.w * q.w - Vector3.Dot(u, u)) + Vector3.Cross(u, v) * (2f * q.w);
         }
 
+        /// <summary>Degrees about z, then x, then y.</summary>
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            float h = MathF.PI / 360f;
+            return new Quaternion(0f, MathF.Sin(y * h), 0f, MathF.Cos(y * h)) * new Quaternion(MathF.Sin(x * h), 0f, 0f, MathF.Cos(x * h))
+                * new Quaternion(0f, 0f, MathF.Sin(z * h), MathF.Cos(z * h));
+        }
+
+        /// <summary>The degrees that Euler turns back into this rotation.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Vector3 f = this * new Vector3(0f, 0f, 1f), r = this * new Vector3(1f, 0f, 0f), u = this * Vector3.up;
+                return new Vector3(MathF.Asin(Math.Clamp(-f.y, -1f, 1f)), MathF.Atan2(f.x, f.z), MathF.Atan2(r.y, u.y)) * (180f / MathF.PI);
+            }
+        }
+
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         /// <summary>Normalized linear interpolation, t clamped to 0..1.</summary>

@@ -11,6 +11,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } }
 
         public Vector3 position
         {

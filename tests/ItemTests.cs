@@ -135,5 +135,9 @@ public class ItemTests
         Assert.False(play.Saw("[scene ending"));
         play.Do("wait 0.1");
         Assert.True(play.Saw("[scene ending") && !AudioListener.pause);
+
+        // The same with the menu closed before the answer.
+        play = Play.NewGame().Do("walk Nameless", "walk LockNamelessCult", "key Escape", "click ItemIconNameless", "key Escape", "click BtnOK", "wait 6.5");
+        Assert.True(play.Saw("[bad end shown]"));
     }
 }

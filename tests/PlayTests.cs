@@ -96,6 +96,14 @@ public class PlayTests
         var rain = Assert.Single(mind.GetComponents<AudioSource>());
         Assert.Equal("Rain", rain.clip.name);
         Assert.True(rain.loop && rain.volume >= 1f);
+
+        // Back to a clip still fading out, while the one before it is still fading in.
+        mind.PlayMusic(new AudioClip { name = "Forest" });
+        play.Do("wait 0.2");
+        mind.PlayMusic(new AudioClip { name = "Rain" });
+        play.Do("wait 1.5");
+        rain = Assert.Single(mind.GetComponents<AudioSource>());
+        Assert.True(rain.clip.name == "Rain" && rain.volume >= 1f);
     }
 
     [Fact]
