@@ -42,10 +42,9 @@ public class StoredUser : StoredData
 	public int HealCnt;
 	public int CapturedCnt;
 	/// <summary>
-	/// A fresh save starts at 3 HP, matching MAX_HP, and at volume 100, matching the slider's
-	/// maximum.
+	/// A fresh save starts at full HP and at volume 100, matching the slider's maximum.
 	/// </summary>
-	public int HP = 3;
+	public int HP = UserData.MAX_HP;
 	public List<string> Items = new List<string>();
 	public List<string> FlgList = new List<string>();
 	public int SoundVolume = 100;

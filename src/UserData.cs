@@ -77,7 +77,7 @@ public class UserData : Singleton<UserData> {
 	}
 
 	public void DeleteSave(){
-		ES2.Delete ("SaveData");
+		ES2.Delete (GameController.USER_SAVE_DATA);
 	}
 
 	public void CapturedByServant(){
@@ -95,9 +95,8 @@ public class UserData : Singleton<UserData> {
 
 	public void Healed(int val){
 		SaveData.HP += val;
-		// The cap of 3 matches MAX_HP.
-		if (SaveData.HP > 3) {
-			SaveData.HP = 3;
+		if (SaveData.HP > MAX_HP) {
+			SaveData.HP = MAX_HP;
 		}
 		Save ();
 	}
