@@ -231,7 +231,7 @@ public class GameController : Singleton<GameController> {
 		delta -= hour * 3600;
 		double minute = Mathf.Floor ((float)delta / 60);
 		delta -= minute * 60;
-		double scound = delta;
-		return string.Format("{0}:{1}:{2}",hour.ToString("00"),minute.ToString("00"),scound.ToString("00"));
+		double second = delta;
+		return string.Format("{0}:{1}:{2}",hour.ToString("00"),minute.ToString("00"),second.ToString("00"));
 	}
 }

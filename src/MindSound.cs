@@ -37,8 +37,7 @@ public class MindSound : MonoBehaviour
 	public void StopMusic(){
 		// Running fades end first, so no source is faded in and out at once.
 		StopAllCoroutines ();
-		AudioSource[] Sources = GetComponents<AudioSource> ();
-		foreach(AudioSource asc in Sources){
+		foreach(AudioSource asc in GetComponents<AudioSource> ()){
 			StartCoroutine (Fadeout (asc));
 		}
 

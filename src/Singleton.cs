@@ -14,7 +14,7 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T> {
 			//_mInstanceにデータが格納されていない時
 			if (!_mInstance) {
 				//検索
-				T[] findObjects = FindObjectsOfType ((typeof(T))) as T[];
+				T[] findObjects = FindObjectsOfType (typeof(T)) as T[];
 				
 				
 				//上記条件に合うヒエラルキー内のオブジェクトが1つだけだった場合

@@ -9,7 +9,7 @@ public class SoundVolumeSlider : MonoBehaviour {
 		TargetSlider.minValue = 0;
 		TargetSlider.maxValue = 100;
 		// The 0–100 range matches SoundVolume. SetVolume maps it to 0–1, so 75 becomes 0.75.
-		TargetSlider.value = (float)UserData.Instance.SaveData.SoundVolume;
+		TargetSlider.value = UserData.Instance.SaveData.SoundVolume;
 	}
 
 	public void SetVolume(){

@@ -29,8 +29,8 @@ public class StoredData {
 		return JsonMapper.ToJson (this);
 	}
 
-	public static Type LoadJson<Type>(string json) where Type : StoredData{
-		return JsonMapper.ToObject<Type> (json);
+	public static T LoadJson<T>(string json) where T : StoredData{
+		return JsonMapper.ToObject<T> (json);
 	}
 }
 
