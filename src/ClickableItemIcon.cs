@@ -265,7 +265,7 @@ public class ClickableItemIcon : MonoBehaviour, IPointerClickHandler
                             }
                         }
                         FindObjectOfType<BlackoutFilm>().SetVisible(true);
-                        // Set to 30; how it is consumed is handled elsewhere.
+                        // Counts down in UserData; PhantomVision shows while it is above zero.
                         UserData.Instance.NamelessCultEye = 30f;
                         UserData.Instance.GainSAN(1);
                         AsyncManager.AddDelayedAction(0.5f, 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// No behaviour; presumably serves as a marker component.
+/// No behaviour; serves as a marker component.
 /// </summary>
 public class KillingExistance : MonoBehaviour
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 8 to 15: using the items from the menu through the confirm dialog.</summary>
+/// <summary>Using the items from the menu through the confirm dialog.</summary>
 public class ItemTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 4 to 7 and 22 to 26: play time, pickups, the menu, volume, music, areas, map and camera.</summary>
+/// <summary>Play time, pickups, the menu, volume, music, areas, map and camera.</summary>
 public class PlayTests
 {
     [Fact]

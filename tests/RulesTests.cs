@@ -3,7 +3,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 27's public helpers and job 4's play time format.</summary>
+/// <summary>The public helpers and the play time format.</summary>
 public class RulesTests
 {
     public RulesTests() { Engine.Reset(); }

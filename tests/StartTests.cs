@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 3: a new game, its first hints, and a continued one.</summary>
+/// <summary>A new game, its first hints, and a continued one.</summary>
 public class StartTests
 {
     [Fact]

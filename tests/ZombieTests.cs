@@ -4,7 +4,7 @@ using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 16 to 21: zombies, capture, game over, the water and the sky.</summary>
+/// <summary>Zombies, capture, game over, the water and the sky.</summary>
 public class ZombieTests
 {
     static Transform Layer { get { return Object.FindObjectOfType<ZombieLayer>().transform; } }
